@@ -74,6 +74,7 @@ public class GameController : MonoBehaviour {
     public void BallOut() {
         ballOutSprite.transform.GetComponent <UnityEngine.UI.Image>().color=new Color (1,1,1,1);
         ballOutTimer = Time.time;
+        ballOutTrans = 1;
     }
 
     public void hitGoal() {

@@ -6,8 +6,7 @@ public class GoalPoint : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        GameObject tempObj = GameObject.Find("Game Controller");
-        gameOverlord = tempObj.transform;
+        gameOverlord = GameObject.Find("Game Controller").transform;
     }
 
     /// <summary>

@@ -7,10 +7,8 @@ public class PlayerController : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        GameObject tempObj = GameObject.Find("Game Controller");
-        gameOverlord = tempObj.transform;
-        tempObj = GameObject.Find("Start Point");
-        startPoint = tempObj.transform;
+        gameOverlord = GameObject.Find("Game Controller").transform;
+        startPoint = GameObject.Find("Start Point").transform;
 
     }
 	
